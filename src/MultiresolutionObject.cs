@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class MultiresolutionObject : MonoBehaviour {
+	public float x;
+	public float y;
+	private SpriteRenderer render;
+	
+	private void Start () {
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
+		float screenWidth = (float)Screen.width;
+		float screenHeight = (float)Screen.height;
+		float scaleX = base.transform.localScale.x;
+		float newScaleX = scaleX * 480f / 800f * screenWidth / screenHeight;
+		base.transform.localScale = new Vector3(newScaleX, base.transform.localScale.y, base.transform.localScale.z);
+		float newPosX = base.transform.localPosition.x * 480f / 800f * screenWidth / screenHeight;
+		base.transform.localPosition = new Vector3(newPosX, base.transform.localPosition.y, base.transform.localPosition.z);
+	}
+	
+	public static void MultiScaleX(GameObject obj){
+		float posX = obj.transform.localPosition.x * 480f / 800f * (float)Screen.width / (float)Screen.height;
+		obj.transform.localPosition = new Vector3(posX, obj.transform.localPosition.y, obj.transform.localPosition.z);
+	}
+}

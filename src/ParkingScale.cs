@@ -1,0 +1,17 @@
+/*
+ * Declares ParkingScale, a behaviour whose Start and Update hooks do nothing.
+ */
+using UnityEngine;
+
+public class ParkingScale : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
