@@ -13,7 +13,7 @@ public class Button : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Screen.orientation = ScreenOrientation.Landscape;
-		render = this.gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>().renderer;
 		
 		if(render!=null)
 		{

@@ -5,6 +5,9 @@ public class GamePlayScript : MonoBehaviour
 {
     int totalCars = 5;
 
+    // What SetGameOverWithCrash is sent: 3 mission failed by a crash, 2 mission passed.
+    public enum GameOverReasons { UnsuccessfulPark = 2, CrashWithTruck = 3 }
+
     public GameGUI gameGUI;
 
     private GameTimer gameTimer;
