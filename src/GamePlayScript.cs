@@ -161,6 +161,11 @@ public class GamePlayScript : MonoBehaviour
 
         gameTimer = CreateGameTimer(4 * Level_WorstTime[level - 4]);
 
+        coin = GameObject.Find("Coin");
+        coinScript = (CoinScript)coin.GetComponent("CoinScript");
+        coinScript.SetTimer(CreateTimer(CoinDelay_Array[level - 4]));
+        coinScript.Coin_Tick += new CoinScript.OnClickEvent(Coin_Tick);
+
         prefab_game_timer.SetActive(false);
         prefab_timer.SetActive(false);
 
