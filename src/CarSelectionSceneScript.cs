@@ -47,7 +47,19 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		PlayerPrefs.SetString("checkCarUnlock_Coins", string.Empty);
 		
 		for(int i=3;i>0;i--){
-		
+			if(PlayerPrefs.GetInt("car"+(i+1),0)==0 && cash>=cashValues[i] && coins>=coinValues[i]){
+				carName = "car"+(i+1);
+				PlayerPrefs.SetString("checkCarUnlock_Name", carName);
+				PlayerPrefs.SetInt("checkCarUnlock_Cash", cashValues[i]);
+				PlayerPrefs.SetInt("checkCarUnlock_Coins", coinValues[i]);
+				PlayerPrefs.SetInt("checkCarUnlock_car", i+1);
+				PlayerPrefs.SetString("checkCarUnlock_selected_car", carName);
+				PlayerPrefs.SetInt("checkCarUnlock_steer", steerValues[i]);
+				PlayerPrefs.SetInt("checkCarUnlock_engine", engineValues[i]);
+				PlayerPrefs.SetInt("checkCarUnlock_carscore", carScoreValues[i]);
+				PlayerPrefs.SetInt("checkCarUnlock_fourwheeldrive", isFourWheelDrive[i]);
+				break;
+			}
 		}
 		
 		
