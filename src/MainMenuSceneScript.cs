@@ -77,6 +77,8 @@ public class MainMenuSceneScript : MonoBehaviour {
         GameObject.Find("PlayButton").GetComponent<Button>().TouchDown_Click_Event += new System.Action(Play_ButtonClick);
         GameObject.Find("FeedbackButton").GetComponent<Button>().TouchDown_Click_Event += new System.Action(Feedback_ButtonClick);
         GameObject.Find("MoreButton").GetComponent<Button>().TouchDown_Click_Event += new System.Action(More_ButtonClick);
+        GameObject.Find("StoreButton").GetComponent<Button>().TouchDown_Click_Event += new System.Action(Store_ButtonClick);
+        GameObject.Find("TopappsButton").GetComponent<Button>().TouchDown_Click_Event += new System.Action(Topapps_ButtonClick);
 		PlayButton = GameObject.Find ("PlayButton");
 		FeedbackButton = GameObject.Find ("FeedbackButton");
 		MoreButton = GameObject.Find ("MoreButton");
