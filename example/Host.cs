@@ -123,7 +123,7 @@ public partial class Host
 
     public static GameObject Named(string name)
     {
-        GameObject g = Engine.Objects.Where(x => x.name == name).OrderBy(x => !x.activeInHierarchy).FirstOrDefault();
+        GameObject g = GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(x => x.name == name);
         if (g == null) throw new ArgumentException("No object named " + name);
         return g;
     }
