@@ -22,7 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
