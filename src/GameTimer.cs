@@ -11,12 +11,15 @@ public class GameTimer : MonoBehaviour {
 	private double paused_seconds = -1;	
 	private float offsetx = 0;
 
-	public Texture2D texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock",typeof(Texture2D));
-	public Texture2D texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar",typeof(Texture2D));
-	public Texture2D texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back",typeof(Texture2D));
+	public Texture2D texture_gameplay_timebar_clock;
+	public Texture2D texture_gameplay_timebar;
+	public Texture2D texture_gameplay_timerbar_back;
 	private Rect timebar_rect;
 
-	public GameTimer(){		
+	void Awake(){
+		texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock",typeof(Texture2D));
+		texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar",typeof(Texture2D));
+		texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back",typeof(Texture2D));
 		timebar_rect = new Rect(Utils.getX(525),Utils.getY(25),Utils.getX(texture_gameplay_timebar.width),Utils.getX(texture_gameplay_timebar.height) );
 	}	
 

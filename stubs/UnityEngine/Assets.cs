@@ -1,7 +1,8 @@
 // Stand-in for the engine's assets and saved settings. The game's art and sounds are missing, so
 // Resources.Load gives a blank placeholder of the asked type named after the path's last part, and
-// null when no type is given (as for an asset Unity does not hold). PlayerPrefs keeps typed values
-// in memory and writes them to the host's prefs file on Save.
+// null when no type is given (as for an asset Unity does not hold); it refuses while a component is
+// being constructed, as Unity does. PlayerPrefs keeps typed values in memory and writes them to the
+// host's prefs file on Save.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,8 +34,12 @@ namespace UnityEngine
     {
         public static Object Load(string path) { return null; }
 
+        // As in Unity, a component's constructor and field initializers may not load assets.
+        internal static bool constructing;
+
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (constructing) throw new InvalidOperationException("Resources.Load is not allowed while a component is constructed: load " + path + " in Awake or Start");
             Object asset = (Object)Activator.CreateInstance(systemTypeInstance);
             asset.name = path.Substring(path.LastIndexOf('/') + 1);
             return asset;

@@ -145,7 +145,10 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c;
+            Resources.constructing = true;
+            try { c = (Component)Activator.CreateInstance(type, true); }
+            finally { Resources.constructing = false; }
             Attach(c);
             return c;
         }
