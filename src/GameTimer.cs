@@ -89,7 +89,9 @@ public class GameTimer : MonoBehaviour {
 	public void Increment(float t){		
 		start += t;
 		if(start > Time.timeSinceLevelLoad){
+			bool started = isStarted;
 			reset();
+			isStarted = started;
 		}
 	}
 	

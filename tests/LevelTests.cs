@@ -18,6 +18,11 @@ public class LevelTests
         float width = TimeBarWidth();
         play.Run("wait 2");
         Assert.True(TimeBarWidth() < width);
+        Play.Script<GameTimer>("GameTimer(Clone)").Increment(60);
+        play.Run("wait 1");
+        width = TimeBarWidth();
+        play.Run("wait 1");
+        Assert.True(TimeBarWidth() < width);
     }
 
     [Fact]
