@@ -145,7 +145,7 @@ public partial class Host
             GameObject barrel = Obj("Barrel", -5, 0, 0, tag: "barrel");
             Box(barrel);
             barrel.AddComponent<Rigidbody>();
-            Add<BarrelScript>(barrel).truck1Aram = arm;
+            Add<BarrelScript>(barrel);
             loader.barrel = barrel.transform;
             loader.barrelPrefab = barrel;
             Box(Obj("body", 0, 0.5f, 0, carrier), 0, 2, 0.8f, 3);

@@ -9,7 +9,7 @@ public class BarrelScript : MonoBehaviour {
 	Vector3 barrel1Loc;
 
 	void Start () {
-		if (truck1Aram){
+		if (!truck1Aram){
 			truck1Aram = GameObject.Find ("Cars/truck1/pviotArm").transform;
 		}
 		if (secondBarrelCheck){

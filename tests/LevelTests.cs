@@ -93,7 +93,9 @@ public class LevelTests
     [Fact]
     public void ArmAndDiggerTasksHandControlToTheCarrier()
     {
-        new Play(4).Run(Play.ArmTask);
+        Play play = new Play(4).Run(Play.ArmTask.Take(4).ToArray()).Run("collide Barrel truck1");
+        Assert.Equal("pviotArm", Host.Named("Barrel").transform.parent.name);
+        play.Run(Play.ArmTask.Skip(4).ToArray());
         Assert.False(Play.Script<CarController>("truck1").enabled);
         Assert.Equal("truck", Play.Script<SmoothFollow>("GamePlay").target.name);
         Assert.True(Host.Named("Parking").activeSelf && Play.Script<Detection>("truck").pking);
