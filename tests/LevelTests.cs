@@ -162,6 +162,9 @@ public class LevelTests
 
         new Play(9).Run("trigger Coin truck1", "wait 3");
         Assert.False(Host.Named("Coin").activeSelf);
+        Assert.Equal("CoinGrab", Play.Script<AudioSource>("Coin").oneShot.name);
+        new Play(9, RuntimePlatform.WindowsEditor, "sound=0").Run("trigger Coin truck1");
+        Assert.Null(Play.Script<AudioSource>("Coin").oneShot);
         new Play(9).Run("trigger Coin truck1").Run(Play.ArmTask).Run(Play.Park);
         Assert.Equal(300, Play.Pref("coins"));
         new Play(9).Run(Play.ArmTask).Run(Play.Park);

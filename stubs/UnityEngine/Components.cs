@@ -164,7 +164,9 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void PlayDelayed(float delay) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
+        /// <summary>The clip last played once, for the host to show.</summary>
+        public AudioClip oneShot;
+        public void PlayOneShot(AudioClip clip) { oneShot = clip; }
     }
 
     public static class Handheld
