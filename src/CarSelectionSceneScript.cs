@@ -244,13 +244,13 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		GUI.DrawTexture(new Rect(Utils.getX(20),Utils.getY(315), Utils.getX(bar_steering_back.width), Utils.getY(bar_steering_back.height)), bar_steering_back);
 		
 		//Engine Speed Bar
-		GUI.DrawTexture(new Rect(Utils.getX(20),Utils.getY(365), Utils.getX(bar_steering_back.width), Utils.getY(bar_steering_back.height)), bar_steering_back);
+		GUI.DrawTexture(new Rect(Utils.getX(20),Utils.getY(365), Utils.getX(bar_engine_back.width), Utils.getY(bar_engine_back.height)), bar_engine_back);
 		
 		//Steering Speed Bar
 		GUI.DrawTexture(new Rect(Utils.getX(23),Utils.getY(317.4f), Mathf.Lerp(oldSteerValue, carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100, time.GetElapsedSeconds()) , Utils.getY(bar_steering.height)), bar_steering);
 		
 		//Engine Speed Bar
-		GUI.DrawTexture(new Rect(Utils.getX(23),Utils.getY(367.4f), Mathf.Lerp(oldEngineValue, carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100, time.GetElapsedSeconds()) , Utils.getY(bar_steering.height)), bar_steering);
+		GUI.DrawTexture(new Rect(Utils.getX(23),Utils.getY(367.4f), Mathf.Lerp(oldEngineValue, carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100, time.GetElapsedSeconds()) , Utils.getY(bar_engine.height)), bar_engine);
 		
 		
 		
@@ -274,7 +274,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 				Play_ButtonClickSound();
 				time.reset();
 				oldSteerValue = carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100;
-				oldEngineValue = carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100;
+				oldEngineValue = carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100;
 				
 				previousIndex=currentIndex;
 				currentIndex++;
@@ -293,7 +293,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 				Play_ButtonClickSound();
 				time.reset();
 				oldSteerValue = carSteerValues[currentIndex]*Utils.getX(bar_steering.width)/100;
-				oldEngineValue = carEngineValues[currentIndex]*Utils.getX(bar_steering.width)/100;
+				oldEngineValue = carEngineValues[currentIndex]*Utils.getX(bar_engine.width)/100;
 				
 				previousIndex=currentIndex;
 				currentIndex--;
