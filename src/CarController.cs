@@ -232,6 +232,11 @@ public class CarController : MonoBehaviour
 						}
 					}
 				}
+				if(Input.GetMouseButtonUp(0))
+				{
+					apply_brakes = false;
+					apply_gas = false;
+				}
 				if(touchDown==true)
 				{
 					if(raceUp_audio.isPlaying==false)
