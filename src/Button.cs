@@ -13,7 +13,7 @@ public class Button : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Screen.orientation = ScreenOrientation.Landscape;
-		render = (SpriteRenderer)this.gameObject.GetComponent<SpriteRenderer>().renderer;
+		render = this.gameObject.GetComponent<SpriteRenderer>();
 		
 		if(render!=null)
 		{

@@ -425,7 +425,7 @@ public class CarController : MonoBehaviour
                 if (contactPoint.thisCollider.tag == "Collider" || contactPoint.otherCollider.tag == "Collider")
                 {
                     GameObject gameplay = GameObject.FindGameObjectWithTag("GamePlay");
-                    GamePlayScript gameplayscript = (GamePlayScript)gameplay.GetComponent<GamePlayScript>();
+                    GamePlayScript gameplayscript = gameplay.GetComponent<GamePlayScript>();
 			gameplayscript.SetGameOverWithCrash(0);
                     break;
                 }
@@ -448,7 +448,7 @@ public class CarController : MonoBehaviour
                 if (contactPoint.thisCollider.tag == "Collider2" || contactPoint.otherCollider.tag == "Collider2")
                 {
                     GameObject gameplay = GameObject.FindGameObjectWithTag("GamePlay");
-                    GamePlayScript gameplayscript = (GamePlayScript)gameplay.GetComponent<GamePlayScript>();
+                    GamePlayScript gameplayscript = gameplay.GetComponent<GamePlayScript>();
                     GamePlayScript.life = 0;
                     GamePlayScript.isGameOver = true;
 		gameplayscript.SetGameOverWithCrash(3);

@@ -130,7 +130,7 @@ public class GameOverDialog {
 						for(int i =0 ;i<3; i ++ )
 						{
 							
-							GUI.DrawTexture(new Rect(onex,Utils.getY(250),Utils.getX(((Texture2D) this.stars[i]).width),Utils.getY(((Texture2D) this.stars[i]).height)),star);
+							GUI.DrawTexture(new Rect(onex,Utils.getY(250),Utils.getX(this.stars[i].width),Utils.getY(this.stars[i].height)),star);
 							onex = onex + Utils.getX(100);
 						}
 		
@@ -141,7 +141,7 @@ public class GameOverDialog {
 						{
 								if(i<= starsCounter)
 								{
-									GUI.DrawTexture(new Rect(onex,Utils.getY(250),Utils.getX(((Texture2D) this.stars[i]).width),Utils.getY(((Texture2D) this.stars[i]).height)),this.stars[i]); onex = onex + Utils.getX(100);
+									GUI.DrawTexture(new Rect(onex,Utils.getY(250),Utils.getX(this.stars[i].width),Utils.getY(this.stars[i].height)),this.stars[i]); onex = onex + Utils.getX(100);
 								}
 									
 								else
@@ -153,7 +153,7 @@ public class GameOverDialog {
 				}
 					
 					GUI.skin = button_mainmenu;
-					if(GUI.Button(new Rect(Utils.getX(180),Utils.getY(330),Utils.getX(((Texture2D)button_mainmenu.button.active.background).width),Utils.getY(((Texture2D)button_mainmenu.button.active.background).height)),string.Empty))
+					if(GUI.Button(new Rect(Utils.getX(180),Utils.getY(330),Utils.getX(button_mainmenu.button.active.background.width),Utils.getY(button_mainmenu.button.active.background.height)),string.Empty))
 					{
 						this.Button_MainMenu_OnClick();
 					}
@@ -167,7 +167,7 @@ public class GameOverDialog {
 				if(Application.loadedLevel <23)
 				{
 					GUI.skin = button_next;
-					if(GUI.Button(new Rect(Utils.getX(500),Utils.getY(330),Utils.getX(((Texture2D)button_next.button.active.background).width),Utils.getY(((Texture2D)button_next.button.active.background).height)),string.Empty))
+					if(GUI.Button(new Rect(Utils.getX(500),Utils.getY(330),Utils.getX(button_next.button.active.background.width),Utils.getY(button_next.button.active.background.height)),string.Empty))
 					{
 						this.Button_Next_OnClick();
 					}
@@ -181,7 +181,7 @@ public class GameOverDialog {
 			
 			
 			GUI.skin = button_restart;
-			if(GUI.Button(new Rect(offset_X,Utils.getY(330),Utils.getX(((Texture2D)button_restart.button.active.background).width),Utils.getY(((Texture2D)button_restart.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(offset_X,Utils.getY(330),Utils.getX(button_restart.button.active.background.width),Utils.getY(button_restart.button.active.background.height)),string.Empty))
 			{
 				this.Button_Restart_OnClick();
 			}

@@ -45,21 +45,21 @@ public class GamePauseDialog {
 			GUI.DrawTexture(rect,dialog);
 
 			GUI.skin = button_mainmenu;
-			if(GUI.Button(new Rect(Utils.getX(195),Utils.getY(240),Utils.getX(((Texture2D)button_mainmenu.button.active.background).width),Utils.getY(((Texture2D)button_mainmenu.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(195),Utils.getY(240),Utils.getX(button_mainmenu.button.active.background.width),Utils.getY(button_mainmenu.button.active.background.height)),string.Empty))
 			{
 					this.Button_MainMenu_OnClick();
 			}
 
 
 			GUI.skin = button_restart;
-			if(GUI.Button(new Rect(Utils.getX(330),Utils.getY(240),Utils.getX(((Texture2D)button_restart.button.active.background).width),Utils.getY(((Texture2D)button_restart.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(330),Utils.getY(240),Utils.getX(button_restart.button.active.background.width),Utils.getY(button_restart.button.active.background.height)),string.Empty))
 			{
 				this.Button_Restart_OnClick();
 			}
 			
 
 			GUI.skin = button_resume;
-			if(GUI.Button(new Rect(Utils.getX(465),Utils.getY(240),Utils.getX(((Texture2D)button_resume.button.active.background).width),Utils.getY(((Texture2D)button_resume.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(465),Utils.getY(240),Utils.getX(button_resume.button.active.background.width),Utils.getY(button_resume.button.active.background.height)),string.Empty))
 			{
 				this.Button_Resume_OnClick();
 			}

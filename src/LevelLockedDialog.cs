@@ -37,7 +37,7 @@ public class LevelLockedDialog{
 			GUI.DrawTexture(rect,dialog);
 			
 			GUI.skin = button_sure;
-			if(GUI.Button(new Rect(Utils.getX(310),Utils.getY(305),Utils.getX(((Texture2D)button_sure.button.active.background).width),Utils.getY(((Texture2D)button_sure.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(310),Utils.getY(305),Utils.getX(button_sure.button.active.background.width),Utils.getY(button_sure.button.active.background.height)),string.Empty))
 			{
 				this.Hide();
 				Debug.Log("HIDE");

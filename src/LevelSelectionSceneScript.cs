@@ -210,12 +210,12 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	
 	float getX(float valX) {
 		float _X = valX / 800 * 100;		
-		return ((float)_X / 100) * Screen.width;
+		return (_X / 100) * Screen.width;
 	}
 	
 	float getY(float valY) {
 		float _Y = valY / 480 * 100;		
-		return ((float)_Y / 100) * Screen.height;
+		return (_Y / 100) * Screen.height;
 	}
 
 

@@ -7,9 +7,9 @@ public class MultiresolutionObject : MonoBehaviour {
 	
 	private void Start () {
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
-		float screenWidth = (float)Screen.width;
-		float screenHeight = (float)Screen.height;
+		render = gameObject.GetComponent<SpriteRenderer>();
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
 		float scaleX = base.transform.localScale.x;
 		float newScaleX = scaleX * 480f / 800f * screenWidth / screenHeight;
 		base.transform.localScale = new Vector3(newScaleX, base.transform.localScale.y, base.transform.localScale.z);
@@ -18,7 +18,7 @@ public class MultiresolutionObject : MonoBehaviour {
 	}
 	
 	public static void MultiScaleX(GameObject obj){
-		float posX = obj.transform.localPosition.x * 480f / 800f * (float)Screen.width / (float)Screen.height;
+		float posX = obj.transform.localPosition.x * 480f / 800f * Screen.width / Screen.height;
 		obj.transform.localPosition = new Vector3(posX, obj.transform.localPosition.y, obj.transform.localPosition.z);
 	}
 }

@@ -41,7 +41,7 @@ public class NotEnoughCashDialog {
 			GUI.DrawTexture(rect,dialog);
 			
 			GUI.skin = button_sure;
-			if(GUI.Button(new Rect(Screen.width/2 - Utils.getX(((Texture2D)button_sure.button.active.background).width)/2,Utils.getY(305),Utils.getX(((Texture2D)button_sure.button.active.background).width),Utils.getY(((Texture2D)button_sure.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Screen.width/2 - Utils.getX(button_sure.button.active.background.width)/2,Utils.getY(305),Utils.getX(button_sure.button.active.background.width),Utils.getY(button_sure.button.active.background.height)),string.Empty))
 			{
 				this.Hide();
 				

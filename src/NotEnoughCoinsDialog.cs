@@ -37,7 +37,7 @@ public class NotEnoughCoinsDialog {
 			GUI.DrawTexture(rect,dialog);
 			
 			GUI.skin = button_ok;
-			if(GUI.Button(new Rect(Screen.width/2 - Utils.getX(((Texture2D)button_ok.button.active.background).width)/2,Utils.getY(305),Utils.getX(((Texture2D)button_ok.button.active.background).width),Utils.getY(((Texture2D)button_ok.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Screen.width/2 - Utils.getX(button_ok.button.active.background.width)/2,Utils.getY(305),Utils.getX(button_ok.button.active.background.width),Utils.getY(button_ok.button.active.background.height)),string.Empty))
 			{
 				this.Hide();
 			}

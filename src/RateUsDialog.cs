@@ -44,14 +44,14 @@ public class RateUsDialog {
 			GUI.DrawTexture(rect,dialog);
 			
 			GUI.skin = button_sure;
-			if(GUI.Button(new Rect(Utils.getX(210),Utils.getY(305),Utils.getX(((Texture2D)button_sure.button.active.background).width),Utils.getY(((Texture2D)button_sure.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(210),Utils.getY(305),Utils.getX(button_sure.button.active.background.width),Utils.getY(button_sure.button.active.background.height)),string.Empty))
 			{
 				this.RateUs_Button_Sure_OnClick();
 			}
 
 			
 			GUI.skin = button_notNow;
-			if(GUI.Button(new Rect(Utils.getX(450),Utils.getY(305),Utils.getX(((Texture2D)button_notNow.button.active.background).width),Utils.getY(((Texture2D)button_notNow.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(450),Utils.getY(305),Utils.getX(button_notNow.button.active.background.width),Utils.getY(button_notNow.button.active.background.height)),string.Empty))
 			{
 				this.RateUs_Button_Later_OnClick();
 			}

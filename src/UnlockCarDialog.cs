@@ -45,14 +45,14 @@ public class UnlockCarDialog {
 			GUI.DrawTexture(rect,dialog);
 			
 			GUI.skin = button_yes;
-			if(GUI.Button(new Rect(Utils.getX(450),Utils.getY(305),Utils.getX(((Texture2D)button_yes.button.active.background).width),Utils.getY(((Texture2D)button_yes.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(450),Utils.getY(305),Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)),string.Empty))
 			{
 				this.UnlockCar_Yes_OnClick();
 			}
 			
 			
 			GUI.skin = button_no;
-			if(GUI.Button(new Rect(Utils.getX(240),Utils.getY(305),Utils.getX(((Texture2D)button_no.button.active.background).width),Utils.getY(((Texture2D)button_no.button.active.background).height)),string.Empty))
+			if(GUI.Button(new Rect(Utils.getX(240),Utils.getY(305),Utils.getX(button_no.button.active.background.width),Utils.getY(button_no.button.active.background.height)),string.Empty))
 			{
 				this.UnlockCar_No_OnClick();
 			}
