@@ -115,7 +115,7 @@ public class CarController : MonoBehaviour
         }
         divider = 270.00f / PlayerPrefs.GetInt("steer", 10);
         enginePower = PlayerPrefs.GetInt("engine", 30);
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 		
 		sound_carIdle = Resources.Load ("Sounds/Car Idle",typeof(AudioClip)) as AudioClip;
 		sound_raceUp = Resources.Load ("Sounds/Car RaceUp", typeof(AudioClip)) as AudioClip;
@@ -251,7 +251,6 @@ public class CarController : MonoBehaviour
 			}
             else
             {
-                bool engineidle = false;
                 for (i = 0; i < numTouches && !isGameOver; i++)
                 {
                     touch = Input.GetTouch(i);

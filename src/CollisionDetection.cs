@@ -24,7 +24,6 @@ public class CollisionDetection : MonoBehaviour {
 			ContactPoint contact = collision.contacts[i];
 			Debug.Log(contact.thisCollider.name + "     " + contact.thisCollider.tag + "     " + contact.otherCollider.name + "    " + contact.otherCollider.tag);
 			if (contact.thisCollider.tag == "Collider") {
-				GameObject obj = GameObject.FindGameObjectWithTag("GamePlay");
 				isCollideEnter = true;
 				break;
 			}
@@ -52,7 +51,6 @@ public class CollisionDetection : MonoBehaviour {
 			}
 		}
 		if(tag && isCollided == false) {
-			GameObject obj = GameObject.FindGameObjectWithTag("GamePlay");
 			isCollided = true;
 		}
 		else if(!tag) isCollided = false;

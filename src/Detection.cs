@@ -108,7 +108,6 @@ public class Detection : MonoBehaviour {
 			cameraTarget = GameObject.Find ("Cars/truck1/TruckTarget").transform;
 		}
 		UpperCamera = GameObject.FindWithTag ("MainCamera").camera;
-		layerMask = layerMask;
 		startDetection = false;
 		start = Time.time;
 		loading1 = (Texture2D)Resources.Load ("GamePlay/loading1", typeof(Texture2D));
@@ -486,7 +485,7 @@ public class Detection : MonoBehaviour {
 			StartCoroutine (DiggerArmAnimation (0.5f));
 		}
 
-		if (a == 3 && parking3Check == true && parking3Check == true) {//START  PARKING3
+		if (a == 3 && parking3Check == true) {//START  PARKING3
 			
 			truck1Aram.animation ["armanimationtruck"].speed = 1;
 			truck1Aram.gameObject.GetComponent <Animation> ().Play ("armanimationtruck");
@@ -494,7 +493,7 @@ public class Detection : MonoBehaviour {
 			parking3Check = false;
 			
 		}
-		if (a == 4 && parking3bCheck == true && parking3bCheck == true) {
+		if (a == 4 && parking3bCheck == true) {
 		
 			diggerArm.gameObject.GetComponent <Animation> ().PlayQueued ("AniDiggertcrain2B", QueueMode.PlayNow);
 

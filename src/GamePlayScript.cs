@@ -366,7 +366,6 @@ public class GamePlayScript : MonoBehaviour
         Play_ButtonClickSound();
         
         if (PlayerPrefs.GetInt("rateus", 0) != -1) PlayerPrefs.SetInt("rateus", PlayerPrefs.GetInt("rateus", 0) + 1);
-        int show_heyzap = PlayerPrefs.GetInt("show_heyzap", 1);
         PlayerPrefs.SetInt("ad_flag", 2);
         PlayerPrefs.Save();
         

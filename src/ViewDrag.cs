@@ -25,7 +25,6 @@ public class ViewDrag : MonoBehaviour {
 		current_position.z = hit_position.z = camera_position.y;
 		Vector3 direction = Camera.main.ScreenToWorldPoint(current_position) - Camera.main.ScreenToWorldPoint(hit_position);
 		direction *= -1;
-		var position = camera_position + direction;
-		transform.position = position;
+		transform.position = camera_position + direction;
 	}
 }
