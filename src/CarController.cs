@@ -41,7 +41,7 @@ public class CarController : MonoBehaviour
     private bool isCollisionEnable = true;
     private string previousCollider = string.Empty;
 
-	int platform;
+	RuntimePlatform platform;
 
 	RaycastHit hit;
 	RaycastHit hit2;
@@ -77,7 +77,7 @@ public class CarController : MonoBehaviour
 		isForwardGear = true;
         apply_gas = false;
         apply_brakes = false;
-		platform = (int)Application.platform;
+		platform = Application.platform;
 
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
@@ -181,7 +181,7 @@ public class CarController : MonoBehaviour
             int numTouches = Input.touches.Length;
             switch(numTouches){
 			case 0:			
-				if(platform==11 || platform==8)
+				if(platform==RuntimePlatform.Android || platform==RuntimePlatform.IPhonePlayer)
 				{
 					power = 0;
 					brake = 0;
@@ -193,7 +193,7 @@ public class CarController : MonoBehaviour
 				break;
 			}
 			touchDown = false;
-			if (platform==0 ||platform==7)
+			if (platform==RuntimePlatform.OSXEditor ||platform==RuntimePlatform.WindowsEditor)
 			{
 				ray = hcamera.ScreenPointToRay(Input.mousePosition);
 				if(Physics.Raycast(ray,out hit))

@@ -142,7 +142,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		carEngineValues[2]=60;
 		carEngineValues[3]=90;
 		
-		isFourWheelDrive = new int[4]{1,0,1,1};
+		isFourWheelDrive = new int[]{1,0,1,1};
 		
 		skin_button_play.label.fontSize=(int)Utils.getY(22);
 		skin_button_play.label.fontStyle=FontStyle.Normal;
