@@ -147,13 +147,13 @@ public class CarController : MonoBehaviour
         Vector2 mousePosition = new Vector2(position.x, Screen.height - position.y);
         return handleRect.Contains(mousePosition);
     }
-	public void isGameStarted(bool str)
+	public void isGameStarted(bool started)
 	{
-		isGameStart =str;
-        gas.SetActive(str);
-        breakpad.SetActive(str);
-        gear.SetActive(str);
-        gear_base.SetActive(str);
+		isGameStart =started;
+        gas.SetActive(started);
+        breakpad.SetActive(started);
+        gear.SetActive(started);
+        gear_base.SetActive(started);
 	}
 
     void Update()

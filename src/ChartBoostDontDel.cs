@@ -1,21 +1,21 @@
 /*
- * Keeps one object alive across scene loads; the first Awake stores itself in newf, and later
- * copies destroy themselves.
+ * Keeps one object alive across scene loads; the first Awake stores itself in the static instance,
+ * and later copies destroy themselves.
  */
 using UnityEngine;
 
 public class ChartBoostDontDel : MonoBehaviour {
-    public static ChartBoostDontDel newf;
+    public static ChartBoostDontDel instance;
 	
 	void Awake () 
 	{
-		if (newf) 
+		if (instance) 
 		{
 			Destroy(gameObject);
 		} 
 		else 
 		{
-			newf = this;
+			instance = this;
 			DontDestroyOnLoad(transform.gameObject);
 		}
 	}

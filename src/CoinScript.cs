@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CoinScript : MonoBehaviour {
-	public delegate void OnClickEvent(int q);
+	public delegate void OnClickEvent(int coins);
 	public event OnClickEvent Coin_Tick;
 	
 	private Timer coinDestroyTimer;

@@ -6,7 +6,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	bool isCollideEnter=false;
 	
-	bool tag = false;
+	bool isColliderContact = false;
 	
 	// Use this for initialization
 	void Start () {	
@@ -43,16 +43,16 @@ public class CollisionDetection : MonoBehaviour {
 			if (contact.otherCollider.tag == "Terrain") {
 			}
 			if (contact.thisCollider.tag == "Collider") {
-				tag = true;
+				isColliderContact = true;
 				break;
 			}
 			else {
-				tag = false;
+				isColliderContact = false;
 			}
 		}
-		if(tag && isCollided == false) {
+		if(isColliderContact && isCollided == false) {
 			isCollided = true;
 		}
-		else if(!tag) isCollided = false;
+		else if(!isColliderContact) isCollided = false;
 	}
 }

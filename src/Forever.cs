@@ -1,23 +1,23 @@
 /*
- * Keeps one instance alive across scene loads through newf; later copies destroy themselves in
- * Awake.
+ * Keeps one instance alive across scene loads, held in the static instance; later copies destroy
+ * themselves in Awake.
  */
 using UnityEngine;
 
 public class Forever : MonoBehaviour {
     public string lastLoadedLevel;
 	
-	 public static Forever newf;
+	 public static Forever instance;
 	
 	void Awake () 
 	{
-		if (newf) 
+		if (instance) 
 		{
 			Destroy(gameObject);
 		} 
 		else 
 		{
-			newf = this;
+			instance = this;
 			DontDestroyOnLoad(transform.gameObject);
 		}
 	}

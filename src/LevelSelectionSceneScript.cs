@@ -24,7 +24,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	private float x;
 	private float offset_y = 0;
 	private Vector3 difference;
-	private Vector3 startx;
+	private Vector3 startPosition;
 	
 	private int selectedIndex;
 		
@@ -102,11 +102,11 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	void Update () {
 		if (!dialog.isShown) {
 			if (Input.GetMouseButtonDown (0) || isTouchDown ()) {
-					startx = Input.mousePosition;
+					startPosition = Input.mousePosition;
 			}
 
 			if (Input.GetMouseButton (0) || isTouchMoved ()) {
-					difference = startx - Input.mousePosition;
+					difference = startPosition - Input.mousePosition;
 
 					if (difference.y + py [0] <= getY (145) && difference.y + py [py.Length - 1] >= getY (370)) {
 							offset_y = difference.y;
@@ -129,7 +129,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 					}	
 
 					offset_y = 0;
-					startx = Vector3.zero;	  
+					startPosition = Vector3.zero;	  
 			}
 		}
 	}

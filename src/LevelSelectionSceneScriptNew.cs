@@ -64,12 +64,12 @@ public class LevelSelectionSceneScriptNew : MonoBehaviour {
         audio.PlayOneShot(sound_touch);
     }
 
-    public void CheckLevelLocked(int temp) {
+    public void CheckLevelLocked(int levelIndex) {
         audio.PlayOneShot(sound_touch);
         // Levels below the unlocked count are playable; with levels = 3, taps on pictures 0 to 2
         // store and load scenes 4 to 6.
-        if (temp < unlockedLevels) {
-            PlayerPrefs.SetInt("level", temp + 4);
+        if (levelIndex < unlockedLevels) {
+            PlayerPrefs.SetInt("level", levelIndex + 4);
             PlayerPrefs.Save();
             loading.SetActive(true);
             Application.LoadLevel(PlayerPrefs.GetInt("level"));
@@ -80,10 +80,10 @@ public class LevelSelectionSceneScriptNew : MonoBehaviour {
             levelLockedDialogue.transform.GetChild(0).gameObject.SetActive(true);
         }
     }
-    public void LevelLockDisplay(int temp) {
-        // Locks below index temp are left as they are, so only locks at or above the unlocked
-        // count are shown.
-        for(int i=temp;i<Locks.Length;i++)
+    public void LevelLockDisplay(int unlockedCount) {
+        // Locks below index unlockedCount are left as they are, so only locks at or above the
+        // unlocked count are shown.
+        for(int i=unlockedCount;i<Locks.Length;i++)
             Locks[i].SetActive(true);
     }
 }

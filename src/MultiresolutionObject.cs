@@ -10,11 +10,11 @@ public class MultiresolutionObject : MonoBehaviour {
 		render = gameObject.GetComponent<SpriteRenderer>();
 		float screenWidth = Screen.width;
 		float screenHeight = Screen.height;
-		float scaleX = base.transform.localScale.x;
+		float scaleX = transform.localScale.x;
 		float newScaleX = scaleX * 480f / 800f * screenWidth / screenHeight;
-		base.transform.localScale = new Vector3(newScaleX, base.transform.localScale.y, base.transform.localScale.z);
-		float newPosX = base.transform.localPosition.x * 480f / 800f * screenWidth / screenHeight;
-		base.transform.localPosition = new Vector3(newPosX, base.transform.localPosition.y, base.transform.localPosition.z);
+		transform.localScale = new Vector3(newScaleX, transform.localScale.y, transform.localScale.z);
+		float newPosX = transform.localPosition.x * 480f / 800f * screenWidth / screenHeight;
+		transform.localPosition = new Vector3(newPosX, transform.localPosition.y, transform.localPosition.z);
 	}
 	
 	public static void MultiScaleX(GameObject obj){

@@ -151,24 +151,24 @@ public class StoreScript : MonoBehaviour {
 	{
 		
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), texture_background);
-		int delta  = 40;
-		int delty = 150;
+		int deltaX  = 40;
+		int deltaY = 150;
 		GUI.skin = skin_strip1;
 		GUI.Label(new Rect(getX(660), getY(10), 200, 100), "" + totalCoins);
 		GUI.Label(new Rect(getX(660), getY(45), 200, 100), "" + totalCash);
-		if(GUI.Button(new Rect(getX(delta), getY(delty), getX(237), getY(111)), " ")){
+		if(GUI.Button(new Rect(getX(deltaX), getY(deltaY), getX(237), getY(111)), " ")){
 			PurchaseProduct("purchase1");
 		}
 		GUI.skin = skin_strip2;
-		if(GUI.Button(new Rect(getX(delta+240), getY(delty), getX(237), getY(111)), " ")){
+		if(GUI.Button(new Rect(getX(deltaX+240), getY(deltaY), getX(237), getY(111)), " ")){
 			PurchaseProduct("purchase2");
 		}
 		GUI.skin = skin_strip3;
-		if(GUI.Button(new Rect(getX(delta+480), getY(delty), getX(237), getY(111)), " ")){
+		if(GUI.Button(new Rect(getX(deltaX+480), getY(deltaY), getX(237), getY(111)), " ")){
 			PurchaseProduct("purchase3");
 		}
 		GUI.skin = skin_strip4;
-		if(GUI.Button(new Rect(getX(delta), getY(delty+112), getX(237), getY(111)), " ")){
+		if(GUI.Button(new Rect(getX(deltaX), getY(deltaY+112), getX(237), getY(111)), " ")){
 			PurchaseProduct("purchase4");
 		}
 		
@@ -194,7 +194,7 @@ public class StoreScript : MonoBehaviour {
 		if(showUnlockAllButton)
 		{
 			GUI.skin = skin_strip6;
-			if(GUI.Button(new Rect(getX(delta+240), getY(delty+112), getX(237), getY(111)), " ")){
+			if(GUI.Button(new Rect(getX(deltaX+240), getY(deltaY+112), getX(237), getY(111)), " ")){
 				PurchaseProduct("unlock_all");
 			}
 			GUI.skin = skin_strip5;
