@@ -316,9 +316,9 @@ public class Detection : MonoBehaviour {
 
 	IEnumerator ChangeTruckDelay (float t) {
 		yield return new WaitForSeconds (t);
-		GameObject temp = GameObject.FindGameObjectWithTag ("barrel");
-		temp.transform.parent = changeTruck;
-		temp.AddComponent <Rigidbody> ();
+		GameObject barrelObject = GameObject.FindGameObjectWithTag ("barrel");
+		barrelObject.transform.parent = changeTruck;
+		barrelObject.AddComponent <Rigidbody> ();
 		
 		truck1Aram.animation ["armanimationtruck"].speed = -1;
 		truck1Aram.animation ["armanimationtruck"].time = truck1Aram.animation ["armanimationtruck"].length;

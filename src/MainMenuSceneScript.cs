@@ -46,7 +46,7 @@ public class MainMenuSceneScript : MonoBehaviour {
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		rateusDialog = null;
 
-        if ((PlayerPrefs.GetInt("rateus", 0) == 2) && PlayerPrefs.GetInt("rateus", 0) != -1 )
+        if (PlayerPrefs.GetInt("rateus", 0) == 2)
         {            
             PlayerPrefs.SetInt("rateus",0);  // set rateus to 0
             rateusDialog = new RateUsDialog();            
